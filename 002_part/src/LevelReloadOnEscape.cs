@@ -1,0 +1,21 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class LevelReloadOnEscape : MonoBehaviour
+{
+    public LevelReloadOnEscape() {}
+
+    public virtual void Update()
+    {
+        if (Input.GetKeyUp(KeyCode.Escape))
+        {
+            // GetKeyUp fires once on release, so each press triggers one reload of scene 0.
+            Application.LoadLevel(0);
+        }
+    }
+
+    public virtual void Main() {}
+}
