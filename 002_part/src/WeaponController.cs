@@ -170,7 +170,7 @@ public class WeaponController : MonoBehaviour {
 			if ( ( (bulletCount == 4) && !( timer >= Time.time ) ) ){
 				timer = Time.time + delay;
 
-				Ammo -= 1;
+				bulletCount -= 1;
 				
 				Instantiate(Missile, MissileSlot1.transform.position, MissileSlot1.transform.rotation);
 				
@@ -183,7 +183,7 @@ public class WeaponController : MonoBehaviour {
 			else if ( (bulletCount == 3 )  &&  !( timer >= Time.time ) )  {
 				timer = Time.time + delay;
 				
-				Ammo -= 1;
+				bulletCount -= 1;
 				
 				Instantiate(Missile, MissileSlot2.transform.position, MissileSlot2.transform.rotation);
 				
@@ -195,7 +195,7 @@ public class WeaponController : MonoBehaviour {
 			else if ( (bulletCount == 2 ) &&  !( timer >= Time.time )  ) { 
 				timer = Time.time + delay;
 				
-				Ammo -= 1;
+				bulletCount -= 1;
 				
 				Instantiate(Missile, MissileSlot3.transform.position, MissileSlot3.transform.rotation);
 				
@@ -207,7 +207,7 @@ public class WeaponController : MonoBehaviour {
 			else if ( (bulletCount == 1 ) &&  !( timer >= Time.time )  ) { 
 				timer = Time.time + delay;
 				
-				Ammo -= 1;
+				bulletCount -= 1;
 				
 				Instantiate(Missile, MissileSlot4.transform.position, MissileSlot4.transform.rotation);
 				
@@ -242,6 +242,6 @@ public class WeaponController : MonoBehaviour {
 	public void Reload()
 	{
 		audio.PlayOneShot(reloadSound);
-		Ammo = 8;
+		bulletCount = 4;
 	}
 }
