@@ -28,7 +28,7 @@ public class GameScene
     /// <summary>Runs frames for the given seconds of play.</summary>
     public static void Run(float seconds)
     {
-        for (float t = 0; t < seconds; t += FrameTime) Engine.Frame(FrameTime);
+        for (int frames = (int)System.Math.Round(seconds / FrameTime); frames > 0; frames--) Engine.Frame(FrameTime);
     }
 
     /// <summary>Moves the pointer to a point in pixels from the top left, as the GUI counts.</summary>

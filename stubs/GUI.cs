@@ -27,10 +27,12 @@ namespace UnityEngine
         public static Matrix4x4 matrix;
         public static readonly List<GUIDraw> drawn = new List<GUIDraw>();
         static readonly List<Rect> groups = new List<Rect>();
+        static bool clickUsed;
 
         internal static void Reset()
         {
             drawn.Clear();
+            clickUsed = false;
             BeginCall();
         }
 
@@ -66,7 +68,12 @@ namespace UnityEngine
 
         static bool Under(Rect screen) => screen.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 
-        public static bool Button(Rect position, string text) => Under(Draw("Button", text, position)) && Input.GetMouseButtonDown(0);
+        // A click is used up by the first button that takes it, as Unity's GUI events are.
+        public static bool Button(Rect position, string text)
+        {
+            if (!Under(Draw("Button", text, position)) || !Input.GetMouseButtonDown(0) || clickUsed) return false;
+            return clickUsed = true;
+        }
         public static bool Button(Rect position, Texture image) => Button(position, Name(image));
         public static bool Button(Rect position, string text, GUIStyle style) => Button(position, text);
         public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, Name(image));
