@@ -252,4 +252,34 @@ public class RangeTests
         float y = scene.uiCamera.transform.localEulerAngles.y;
         Assert.True(y < 0.1f || y > 359.9f);
     }
+
+    [Fact]
+    public void TargetsRiseOneAtATimeGoDownAfterSixOrSevenSecondsOrWhenShot()
+    {
+        var scene = Cabin();
+        Object.Instantiate(scene.level, Vector3.zero, Quaternion.identity);
+        GameScene.Run(1);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("WOOD"));
+        var randomizer = GameObject.FindWithTag("Randomizer").GetComponent<Target_Randomizer>();
+        Random.seed = 3;
+        randomizer.NewRandomize();
+        GameScene.Run(1);
+        var first = randomizer.TargetToActivate;
+        Assert.Equal(new[] { first.GetComponent<TargetDamageHandler>().TargetObject }, GameObject.FindGameObjectsWithTag("WOOD"));
+        Assert.Equal("Target_Clip_Up", first.animation.playing);
+        Assert.Equal(0.2f, first.animation["Target_Clip_Up"].speed);
+        GameScene.Run(4.5f);
+        Assert.Single(GameObject.FindGameObjectsWithTag("WOOD"));
+        GameScene.Run(2.5f);
+        Assert.Equal(-0.2f, first.animation["Target_Clip_Up"].speed);
+        var board = GameObject.FindGameObjectsWithTag("WOOD").Single();
+        Assert.NotEqual(first, randomizer.TargetToActivate);
+
+        board.SendMessage("ApplyDamage", 5f, SendMessageOptions.RequireReceiver);
+        Assert.True(board.active);
+        board.SendMessage("ApplyDamage", 5f, SendMessageOptions.RequireReceiver);
+        Assert.Equal(10, scene.panel.Score);
+        GameScene.Run(0.6f);
+        Assert.False(board.active);
+    }
 }
