@@ -74,8 +74,6 @@ namespace UnityEngine
             if (!Under(Draw("Button", text, position)) || !Input.GetMouseButtonDown(0) || clickUsed) return false;
             return clickUsed = true;
         }
-        public static bool Button(Rect position, Texture image) => Button(position, Name(image));
-        public static bool Button(Rect position, string text, GUIStyle style) => Button(position, text);
         public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, Name(image));
         public static bool RepeatButton(Rect position, string text, GUIStyle style) => Under(Draw("RepeatButton", text, position)) && Input.GetMouseButton(0);
         public static void Label(Rect position, string text, GUIStyle style) => Draw("Label", text, position);

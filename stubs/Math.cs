@@ -128,8 +128,6 @@ namespace UnityEngine
             Quaternion yaw = FromToRotation(Vector3.forward, new Vector3(forward.x, 0, forward.z).magnitude > 1e-5f ? new Vector3(forward.x, 0, forward.z) : Vector3.forward);
             return FromToRotation(yaw * Vector3.forward, forward) * yaw;
         }
-
-        public override string ToString() => eulerAngles.ToString();
     }
 
     public struct Matrix4x4
@@ -164,7 +162,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return new Color(p.r + (q.r - p.r) * t, p.g + (q.g - p.g) * t, p.b + (q.b - p.b) * t, p.a + (q.a - p.a) * t);
         }
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public static class Mathf

@@ -17,7 +17,7 @@ namespace UnityEngine
         readonly Color[] pixels;
         public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
         public void SetPixel(int x, int y, Color color) => pixels[Wrap(y, height) * width + Wrap(x, width)] = color;
-        public Color GetPixel(int x, int y) => pixels[Wrap(y, height) * width + Wrap(x, width)];
+        Color GetPixel(int x, int y) => pixels[Wrap(y, height) * width + Wrap(x, width)];
         static int Wrap(int i, int n) => ((i % n) + n) % n;
 
         /// <summary>Filtered colour at normalized coordinates, the texture repeating.</summary>

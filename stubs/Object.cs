@@ -101,8 +101,6 @@ namespace UnityEngine
         }
 
         internal virtual void DestroyNow() => destroyed = true;
-
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
@@ -113,7 +111,6 @@ namespace UnityEngine
         internal bool inScene = true;
         public readonly Transform transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;

@@ -15,12 +15,19 @@ public class RangeTests
         return scene;
     }
 
-    // From the cabin to the first second of a round: the weapon chosen, Shoot, Day, the countdown.
-    internal static GameScene Round(string choice = "SelectM4")
+    // The weapon chosen through WeaponSelector, which opens the panel's menu.
+    internal static GameScene Chosen(string choice = "SelectM4")
     {
         var scene = Cabin();
         scene.manager.SendMessage(choice, null, SendMessageOptions.RequireReceiver);
-        Engine.Frame(GameScene.FrameTime);
+        GameScene.Run(0.1f);
+        return scene;
+    }
+
+    // From the cabin to the first second of a round: the weapon chosen, Shoot, Day, the countdown.
+    internal static GameScene Round(string choice = "SelectM4")
+    {
+        var scene = Chosen(choice);
         GameScene.Click("Shoot");
         GameScene.Click("Day");
         GameScene.Run(4.2f);
@@ -166,9 +173,7 @@ public class RangeTests
     [Fact]
     public void RoundCountsDownThenRunsTheClockAndRaisesTargets()
     {
-        var scene = Cabin();
-        scene.manager.SendMessage("SelectM4", null, SendMessageOptions.RequireReceiver);
-        GameScene.Run(0.1f);
+        var scene = Chosen();
         Assert.Equal("MenuPanel", scene.panel.guiTexture.texture.name);
         GameScene.Click("Shoot");
         Assert.Equal("ShootingPanel", scene.panel.guiTexture.texture.name);
@@ -193,9 +198,7 @@ public class RangeTests
     [Fact]
     public void CancelInTheLightingChooserOpensTheMenu()
     {
-        var scene = Cabin();
-        scene.manager.SendMessage("SelectM4", null, SendMessageOptions.RequireReceiver);
-        Engine.Frame(GameScene.FrameTime);
+        var scene = Chosen();
         GameScene.Click("Shoot");
         GameScene.Click("Cancel");
         Assert.True(scene.panel.Menu && scene.panel.MenuDisplay && scene.dome.active);
@@ -206,9 +209,7 @@ public class RangeTests
     [Fact]
     public void PauseMenuHoldsTimeUntilAChoiceAndInterruptsTheCountdown()
     {
-        var scene = Cabin();
-        scene.manager.SendMessage("SelectM4", null, SendMessageOptions.RequireReceiver);
-        Engine.Frame(GameScene.FrameTime);
+        var scene = Chosen();
         GameScene.Click("Shoot");
         GameScene.Click("Day");
         GameScene.Click(GUI.drawn.First(d => d.rect.x == 20).content);
