@@ -63,7 +63,7 @@ public class GameScene
 
     // A camera as the scene's cameras are: tagged MainCamera, with a GUILayer and the dispatcher
     // that passes presses to the on-screen controls.
-    public static GameObject Camera(string name, GameObject parent = null)
+    public static GameObject SceneCamera(string name, GameObject parent = null)
     {
         var cam = Make(name, "MainCamera", parent);
         Add<Camera>(cam);
@@ -78,8 +78,8 @@ public class GameScene
         Screen.SetResolution(width, height, true);
         BuildPrefabs();
 
-        menuCam = Camera("MenuCamera");
-        viewCam = Camera("ViewCamera");
+        menuCam = SceneCamera("MenuCamera");
+        viewCam = SceneCamera("ViewCamera");
         uiCamera = Make("UICamera");
         Add<UICameraTurn>(uiCamera);
         cCam = Make("C_CAM", "C_CAM", null, new Vector3(0, 2, -5));
@@ -292,7 +292,7 @@ public class GameScene
     {
         var weapon = Make(name, "WEAPON");
         Add<AudioSource>(weapon);
-        Add<Enable_Shootingcam>(weapon).cam = Camera("WeaponCamera", weapon);
+        Add<Enable_Shootingcam>(weapon).cam = SceneCamera("WeaponCamera", weapon);
         return weapon;
     }
 }

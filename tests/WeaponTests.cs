@@ -151,7 +151,7 @@ public class WeaponTests
         Assert.True(near.rigidbody.velocity.x > 0);
         Assert.Equal(Vector3.zero, far.rigidbody.velocity);
         Assert.False(shell);
-        Assert.Single(Object.FindObjectsOfType(typeof(Transform)).Where(t => t.name == "Blast"));
+        Assert.Single(Object.FindObjectsOfType(typeof(Transform)), t => t.name == "Blast");
     }
 
     [Theory]
