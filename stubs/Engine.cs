@@ -33,7 +33,6 @@ namespace UnityEngine
         public static GameObject MakePrefab(GameObject prefab)
         {
             objects.Remove(prefab);
-            prefab.inScene = false;
             foreach (var child in prefab.transform.children) MakePrefab(child.gameObject);
             return prefab;
         }
@@ -46,18 +45,17 @@ namespace UnityEngine
             Time.time = (float)now;
             Time.frameCount++;
             foreach (var go in Active()) Wake(go);
-            foreach (var b in Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
-                if (b.enabled && b.awoken && !b.started)
+            foreach (var b in Behaviours(b => b.awoken && !b.started))
                 {
                     b.started = true;
                     if (Call(b, "Start", null) is IEnumerator routine) b.StartCoroutine(routine);
                 }
             if (Time.deltaTime > 0)
             {
-                foreach (var b in Behaviours()) Call(b, "FixedUpdate", null);
+                foreach (var b in Behaviours(b => b.started)) Call(b, "FixedUpdate", null);
                 Physics.Step(Time.deltaTime);
             }
-            foreach (var b in Behaviours()) Call(b, "Update", null);
+            foreach (var b in Behaviours(b => b.started)) Call(b, "Update", null);
             foreach (var i in invokes.Where(i => i.due <= now).ToList())
             {
                 invokes.Remove(i);
@@ -67,7 +65,7 @@ namespace UnityEngine
                 if (!c.owner || !c.owner.gameObject.active) coroutines.Remove(c);
                 else if (Time.frameCount >= c.wakeFrame && now >= c.wakeTime && !Step(c)) coroutines.Remove(c);
             GUI.Reset();
-            foreach (var b in Behaviours())
+            foreach (var b in Behaviours(b => b.started))
             {
                 GUI.BeginCall();
                 Call(b, "OnGUI", null);
@@ -82,8 +80,9 @@ namespace UnityEngine
 
         static List<GameObject> Active() => objects.Where(g => g.active).ToList();
 
-        static List<MonoBehaviour> Behaviours() =>
-            Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.started).ToList();
+        // The enabled behaviours of the active objects that are at the given stage.
+        static List<MonoBehaviour> Behaviours(Func<MonoBehaviour, bool> stage) =>
+            Active().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && stage(b)).ToList();
 
         internal static void Wake(GameObject go)
         {

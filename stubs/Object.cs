@@ -108,7 +108,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool active = true;
         internal readonly List<Component> components = new List<Component>();
-        internal bool inScene = true;
         public readonly Transform transform;
 
         public GameObject(string name)
