@@ -171,6 +171,23 @@ public class RangeTests
     }
 
     [Fact]
+    public void SelectOnTheScoreScreenClosesItSoASecondRoundStarts()
+    {
+        var scene = Round();
+        scene.panel.GameTime = 0.5f;
+        GameScene.Run(1);
+        GameScene.Click("Select");
+        Assert.DoesNotContain(GUI.drawn, d => d.content is "Select" or "Shoot" or "View" || d.kind == "Label");
+        scene.manager.SendMessage("SelectM4", null, SendMessageOptions.RequireReceiver);
+        GameScene.Run(0.1f);
+        Assert.Single(GUI.drawn, d => d.content == "Select");
+        GameScene.Click("Shoot");
+        GameScene.Click("Night");
+        GameScene.Run(4.2f);
+        Assert.True(scene.panel.GameStarted);
+    }
+
+    [Fact]
     public void RoundCountsDownThenRunsTheClockAndRaisesTargets()
     {
         var scene = Chosen();

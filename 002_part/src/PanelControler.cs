@@ -529,6 +529,7 @@ if (GUI.Button(new Rect((Screen.width/ 2) - (xposition * GuiScale.x), Screen.hei
 {
 GameStarted = false;
 countdown = false;
+ScoreDisplay = false;
 SelectionDone = false;
 Menu = false;
 StartRange = false;
