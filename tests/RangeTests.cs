@@ -84,6 +84,7 @@ public class RangeTests
         Send(scene, "CAMLOOK");
         Assert.Equal(scene.camdock.transform.position, scene.cCam.transform.position);
         scene.manager.SendMessage("SelectM4", null, SendMessageOptions.RequireReceiver);
+        scene.panel.Menu = false;
         Send(scene, "shootingrange_2");
         Assert.True(scene.panel.SHOOT_Panel && !scene.panel.StartRange && Shown(scene.viewControl));
         Assert.False(scene.menuCam.active || scene.viewCam.active);
@@ -94,6 +95,10 @@ public class RangeTests
         Assert.Equal(new[] { "IntroSOLNOTIA.mp4" }, Handheld.movies);
         Assert.Null(Weapon());
         Assert.True(scene.panel.SPanel && scene.menuCam.active && scene.menu.active);
+        Assert.True(scene.balken.active);
+        Assert.Equal("SelectionPanel", scene.panel.guiTexture.texture.name);
+        scene.manager.SendMessage("SelectM4", null, SendMessageOptions.RequireReceiver);
+        Assert.True(scene.panel.Menu);
     }
 
     [Fact]

@@ -81,7 +81,7 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 		
 		Handheld.PlayFullScreenMovie("IntroSOLNOTIA.mp4", Color.white, FullScreenMovieControlMode.Hidden, FullScreenMovieScalingMode.Fill); 
 		
-		
+		Balken.SetActiveRecursively (true) ;
 		weaponcabin();
 		
 	}
