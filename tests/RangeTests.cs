@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -304,5 +305,33 @@ public class RangeTests
         Assert.Equal(10, scene.panel.Score);
         GameScene.Run(0.6f);
         Assert.False(board.active);
+    }
+
+    [Fact]
+    public void EachTargetGoesDownSixOrSevenSecondsAfterItsOwnRaise()
+    {
+        var scene = Cabin();
+        Object.Instantiate(scene.level, Vector3.zero, Quaternion.identity);
+        GameScene.Run(1);
+        // Raises at 0, 7, 13 and 19 s: the one at 7 s waits 7 s, the next comes after 6.
+        Random.seed = 3;
+        GameObject.FindWithTag("Randomizer").GetComponent<Target_Randomizer>().NewRandomize();
+        var raised = new Dictionary<GameObject, float>();
+        for (int frame = 0; frame < 21 * 30; frame++)
+        {
+            Engine.Frame(GameScene.FrameTime);
+            var up = GameObject.FindGameObjectsWithTag("WOOD");
+            Assert.True(up.Length <= 2);
+            foreach (var board in up)
+            {
+                raised.TryAdd(board, Time.time);
+                Assert.True(Time.time - raised[board] < 7.1f);
+            }
+            foreach (var board in raised.Keys.Except(up).ToList())
+            {
+                Assert.True(Time.time - raised[board] > 5.9f);
+                raised.Remove(board);
+            }
+        }
     }
 }

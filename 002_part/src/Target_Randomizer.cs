@@ -28,10 +28,11 @@ public class Target_Randomizer : MonoBehaviour
         // row.
         TargetToActivate = (GameObject)Targets[RandomINT];
         HandlerScript = (TargetDamageHandler)TargetToActivate.GetComponent("TargetDamageHandler");
+        TargetDamageHandler raisedHandler = HandlerScript;
         HandlerScript.StartCoroutine_Auto(HandlerScript.Activate());
         // Integer Random.Range excludes the upper bound, so the wait is 6 or 7 seconds.
         yield return new WaitForSeconds((float)UnityEngine.Random.Range(6, 8));
-        HandlerScript.StartCoroutine_Auto(HandlerScript.Deactivate());
+        raisedHandler.StartCoroutine_Auto(raisedHandler.Deactivate());
     }
 
     public virtual IEnumerator Randomize()
