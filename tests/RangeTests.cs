@@ -277,8 +277,9 @@ public class RangeTests
         Assert.True(y < 0.1f || y > 359.9f);
     }
 
-    [Fact]
-    public void TargetsRiseOneAtATimeGoDownAfterSixOrSevenSecondsOrWhenShot()
+    // A level on the range, all targets down, and its randomizer started with seed 3: raises at 0, 7,
+    // 13 and 19 s; the one at 7 s waits 7 s and the next comes after 6.
+    static (GameScene, Target_Randomizer) RaisingTargets()
     {
         var scene = Cabin();
         Object.Instantiate(scene.level, Vector3.zero, Quaternion.identity);
@@ -287,6 +288,13 @@ public class RangeTests
         var randomizer = GameObject.FindWithTag("Randomizer").GetComponent<Target_Randomizer>();
         Random.seed = 3;
         randomizer.NewRandomize();
+        return (scene, randomizer);
+    }
+
+    [Fact]
+    public void TargetsRiseOneAtATimeGoDownAfterSixOrSevenSecondsOrWhenShot()
+    {
+        var (scene, randomizer) = RaisingTargets();
         GameScene.Run(1);
         var first = randomizer.TargetToActivate;
         Assert.Equal(new[] { first.GetComponent<TargetDamageHandler>().TargetObject }, GameObject.FindGameObjectsWithTag("WOOD"));
@@ -310,14 +318,9 @@ public class RangeTests
     [Fact]
     public void EachTargetGoesDownSixOrSevenSecondsAfterItsOwnRaise()
     {
-        var scene = Cabin();
-        Object.Instantiate(scene.level, Vector3.zero, Quaternion.identity);
-        GameScene.Run(1);
-        // Raises at 0, 7, 13 and 19 s: the one at 7 s waits 7 s, the next comes after 6.
-        Random.seed = 3;
-        GameObject.FindWithTag("Randomizer").GetComponent<Target_Randomizer>().NewRandomize();
+        RaisingTargets();
         var raised = new Dictionary<GameObject, float>();
-        for (int frame = 0; frame < 21 * 30; frame++)
+        for (int frame = 0; frame < 21 / GameScene.FrameTime; frame++)
         {
             Engine.Frame(GameScene.FrameTime);
             var up = GameObject.FindGameObjectsWithTag("WOOD");
