@@ -37,6 +37,12 @@ public class MouseEventDispatcher : MonoBehaviour
 			//Mouse over
 			if(currentGUIElement)
 			{	
+				// Moving straight onto another element exits the one left behind first.
+				if(wasMouseOverInPrevFrame && currentGUIElement != prevFrameElement)
+				{
+					prevFrameElement.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver);
+					wasMouseOverInPrevFrame = false;
+				}
 				// The over message is sent once on entry, not every frame while hovering.
 				if(wasMouseOverInPrevFrame == false)
 				{
@@ -76,6 +82,12 @@ public class MouseEventDispatcher : MonoBehaviour
 					// pointer now.
 					prevFrameElement.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver);
 					wasMouseOverInPrevFrame = false;
+				}
+				// A release off every element goes to the element the pointer left.
+				if(wasMouseDownInPrevFrame && !Input.GetMouseButton(0))
+				{
+					prevFrameElement.SendMessage("OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+					wasMouseDownInPrevFrame = false;
 				}
 			}
 		}
