@@ -97,14 +97,14 @@ public int CurrentShoot;
 	   }
 	}
 
-	// Runs every frame; a miss leaves decalPos and Parent from the last hit, and before any hit
-	// Parent is null.
+	// Runs every frame; a miss clears Parent, so a shot that hits nothing leaves no mark.
 	Vector3 fwd = StartPoint.transform.TransformDirection(Vector3.forward);
  	if(Physics.Raycast(StartPoint.transform.position, fwd, out hit, 100)) 
     {
      decalPos = hit.point;
      Parent = hit.collider.transform;
 	} 
+	else Parent = null;
 
  }
 
@@ -119,9 +119,12 @@ public int CurrentShoot;
   Transform clone;
   // The mark becomes a child of the hit object so it moves with it and goes when that object is
   // destroyed.
+  if (Parent)
+  {
   clone = Instantiate(decal, decalPos, Parent.rotation) as Transform;
   clone.transform.parent = Parent;
   clone.tag = "Decal";
+  }
   GameObject.FindWithTag("RifleShot").audio.Play();
 
   // Ends 0.1 s before the shot clip does.
