@@ -22,7 +22,7 @@ public class TargetDamageHandler : MonoBehaviour
     public virtual IEnumerator Activate()
     {
         AnimationTarget.animation["Target_Clip_Up"].speed = 0.2f;
-        AnimationTarget.animation["Target_Clip_Up"].time = AnimationTarget.animation["Target_Clip_Up"].length;
+        AnimationTarget.animation["Target_Clip_Up"].time = 0;
         AnimationTarget.animation.Play("Target_Clip_Up");
         yield return new WaitForSeconds(0.5f);
         // Toggles TargetObject and all its children together. It happens 0.5 seconds after the
