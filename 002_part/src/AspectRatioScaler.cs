@@ -8,12 +8,13 @@ public class AspectRatioScaler : MonoBehaviour {
 	public float m_NativeRatio = (4.0f/3.0f);
 	
 	/// <summary>
-	/// Screen size is read when the component is created, not when Main runs.
+	/// Screen size is read when Main runs, not when the component is created.
 	/// </summary>
-	public float currentRatio = ((float)Screen.width+(float)0)/Screen.height;
+	public float currentRatio;
 	
 	 public void Main() {
 		
+		 currentRatio = ((float)Screen.width+(float)0)/Screen.height;
 		 // At 16:9 the factor is 1.333/1.778 = 0.75.
 		 float scale = transform.localScale.x * (m_NativeRatio/currentRatio);
 		Vector3 localScale = transform.localScale;
