@@ -54,7 +54,7 @@ public class HitscanWeapon : MonoBehaviour {
 	private int bulletCount=20;
 	private int Ammo=20;
 	
-	private ParticleEmitter hitParticles;
+	public ParticleEmitter hitParticles;
 	public Transform Bullet;
 	public Transform Bullet_Hull;
 	public Transform Hull_Eject_Point;
@@ -142,7 +142,8 @@ public class HitscanWeapon : MonoBehaviour {
 	public void Fire(){
 
 		
-	if(Ammo==0)audio.PlayOneShot(emty_ammo);
+	// The empty click repeats once per delay while the fire button is held.
+	if(Ammo==0 && timer < Time.time){timer = Time.time+delay; audio.PlayOneShot(emty_ammo);}
 	
 	// If firing has been idle for longer than fireRate, the schedule restarts one frame back, so
 	// one shot fires now instead of a catch-up burst.
@@ -193,9 +194,6 @@ public class HitscanWeapon : MonoBehaviour {
 			// emit the hit particles
 			hitParticles.Emit();
 			}
-		EnableMuzzleFlashLight();
-		Invoke ("DisableMuzzleFlashLight",0.05f);
-		audio.PlayOneShot(fireSound);
 		hit.collider.SendMessageUpwards( "ApplyDamage", damage, SendMessageOptions.DontRequireReceiver );
 		
 		
