@@ -14,11 +14,11 @@ public class CrateDamageHandler : MonoBehaviour {
         // flag stays until a collision ends above 10 hit points.
         if (collision.relativeVelocity.magnitude > 4) impactDamage = true;
         if (impactDamage) hitPoints -= damage;
-        // At 10 or fewer hit points the crate goes at once: from 100 that takes nine hard hits.
+        // At 10 or fewer hit points the crate detonates after the delay: from 100 that takes nine
+        // hard hits.
         if (hitPoints <= 10) {
             Invoke("DelayedDetonate", detonationDelay);
             GameObject.FindWithTag("crates");
-            Destroy(gameObject);
         } else {
             impactDamage = false;
         }

@@ -17,8 +17,8 @@ public class FPS : MonoBehaviour {
 
     void Update() {
         timeleft -= Time.deltaTime;
-        // Sums frame rates scaled by timeScale, so pausing reads as zero.
-        accum += Time.timeScale / Time.deltaTime;
+        // Sums frame rates scaled by timeScale; a paused frame, whose deltaTime is 0, adds zero.
+        if (Time.deltaTime > 0) accum += Time.timeScale / Time.deltaTime;
         frames++;
         if (timeleft <= 0) {
             // Shows the mean of the interval: 30 frames of 1/60 s each read 60.00.

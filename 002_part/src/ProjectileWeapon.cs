@@ -134,6 +134,7 @@ void Update () {
 					}
 					else if(bulletCount <= 0)
 					{
+					timer = Time.time+delay;
 					audio.PlayOneShot(emty_ammo);
 					}
 					}
