@@ -36,8 +36,10 @@ public class HudTests
         Add<Balken>(bar).balken = Tex("Bar");
         Add<GUITexture>(bar);
         Add<Place_Panel>(bar);
+        Screen.SetResolution(1024, 768, true);
         var scaled = Make("Scaled");
         Add<AspectRatioScaler>(scaled);
+        Screen.SetResolution(1280, 720, true);
         Engine.Frame(FrameTime);
         Screen.SetResolution(1920, 1080, true);
         Assert.Equal("Texture 'Bar' (x:0.00, y:633.33, width:1280.00, height:85.33)", Drawn());

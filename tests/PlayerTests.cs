@@ -99,6 +99,21 @@ public class PlayerTests
     }
 
     [Fact]
+    public void RifleShotAtEmptySpaceLeavesNoMarkAndTheRifleFiresAgain()
+    {
+        var (rifle, _, wall, _) = SniperScene();
+        rifle.StartPoint.transform.rotation = Quaternion.Euler(0, 180, 0);
+        Hold(KeyCode.Mouse0);
+        Run(1);
+        Assert.Equal(1, Plays("RifleShot"));
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Decal"));
+        rifle.StartPoint.transform.rotation = Quaternion.identity;
+        Hold(KeyCode.Mouse0);
+        Run(1);
+        Assert.Equal(wall.transform, GameObject.FindWithTag("Decal").transform.parent);
+    }
+
+    [Fact]
     public void PlacersSizeTheControlsFromTheScreen()
     {
         var scene = new GameScene(960, 540);
@@ -162,5 +177,22 @@ public class PlayerTests
         Input.mousePosition = new Vector3(-10, -10, 0);
         Run(0.1f);
         Assert.Equal("over down up exit ", probe.heard);
+
+        scene.views.enableViewControl();
+        var other = Add<Probe>(scene.viewControl);
+        Input.mousePosition = middle;
+        Run(0.1f);
+        Input.mousePosition = scene.viewControl.GetComponent<GUITexture>().GetScreenRect().center;
+        Run(0.1f);
+        Assert.Equal("over down up exit over exit ", probe.heard);
+        Assert.Equal("over ", other.heard);
+        Press(scene.viewControl);
+        Input.mousePosition = new Vector3(-10, -10, 0);
+        Run(0.1f);
+        Release();
+        Assert.Equal("over down exit up ", other.heard);
+        Input.mousePosition = middle;
+        Run(0.1f);
+        Assert.Equal("over down up exit over exit over ", probe.heard);
     }
 }

@@ -300,6 +300,7 @@ public class RangeTests
         Assert.Equal(new[] { first.GetComponent<TargetDamageHandler>().TargetObject }, GameObject.FindGameObjectsWithTag("WOOD"));
         Assert.Equal("Target_Clip_Up", first.animation.playing);
         Assert.Equal(0.2f, first.animation["Target_Clip_Up"].speed);
+        Assert.Equal(0, first.animation["Target_Clip_Up"].time);
         GameScene.Run(4.5f);
         Assert.Single(GameObject.FindGameObjectsWithTag("WOOD"));
         GameScene.Run(2.5f);

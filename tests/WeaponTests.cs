@@ -66,7 +66,7 @@ public class WeaponTests
         Assert.True(drum.rigidbody.velocity.z > 0);
         Run(1);
         Assert.Equal(20, Sounds().Count(s => s == "metal hit"));
-        Assert.Contains("empty", Sounds());
+        Assert.InRange(Sounds().Count(s => s == "empty"), 1, 2);
         Assert.Equal(0, Strip("Rounds").width, 3);
         Assert.Contains(GUI.drawn, d => d.content == "ReloadHint");
         Release();
