@@ -222,8 +222,7 @@ public class GameScene
         hitscanWeapon = Weapon("Rifle M4");
         var hitscan = Add<HitscanWeapon>(hitscanWeapon);
         var flash = Make("MuzzleFlash", "Untagged", hitscanWeapon, new Vector3(0, 1, 0.6f));
-        Add<Light>(flash);
-        hitscan.muzzleFlashLight = flash.GetComponent<Light>();
+        hitscan.muzzleFlashLight = Add<Light>(flash);
         hitscan.muzzleFlashParticles1 = hitscan.muzzleFlashParticles2 = hitscan.muzzleSmokeParticles = Add<ParticleEmitter>(flash);
         hitscan.CameraObject = hitscanWeapon.GetComponent<Enable_Shootingcam>().cam;
         hitscan.BulletTexture = Tex("Rounds", 256, 61);
