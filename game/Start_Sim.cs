@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Weapon menu drawn as two columns of seven buttons. Each button replaces the WEAPON-tagged object
