@@ -14,7 +14,7 @@ public class AspectRatioScaler : MonoBehaviour {
 	
 	 public void Main() {
 		
-		 currentRatio = ((float)Screen.width+(float)0)/Screen.height;
+		 currentRatio = (float)Screen.width/Screen.height;
 		 // At 16:9 the factor is 1.333/1.778 = 0.75.
 		 float scale = transform.localScale.x * (m_NativeRatio/currentRatio);
 		Vector3 localScale = transform.localScale;

@@ -22,7 +22,7 @@ public class FPS : MonoBehaviour {
         frames++;
         if (timeleft <= 0) {
             // Shows the mean of the interval: 30 frames of 1/60 s each read 60.00.
-            guiText.text = "" + (accum / frames).ToString("f2");
+            guiText.text = (accum / frames).ToString("f2");
             timeleft = updateInterval;
             accum = 0;
             frames = 0;

@@ -109,7 +109,7 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 		
 		SpawnLevel_1();
 		
-		GameObject Weapon;Weapon = GameObject.FindGameObjectWithTag("WEAPON");				
+		GameObject Weapon = GameObject.FindGameObjectWithTag("WEAPON");				
 		
 		disableMENUCam();
 		
@@ -141,7 +141,7 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 		
 		Menu.SetActiveRecursively (false) ;
 		
-		GameObject Weapon;Weapon = GameObject.FindGameObjectWithTag("WEAPON");				
+		GameObject Weapon = GameObject.FindGameObjectWithTag("WEAPON");				
 		
 		disableMENUCam();
 		
@@ -176,7 +176,7 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 		Menu.SetActiveRecursively (false) ;
 		
 		
-		GameObject Weapon;Weapon = GameObject.FindGameObjectWithTag("WEAPON");				
+		GameObject Weapon = GameObject.FindGameObjectWithTag("WEAPON");				
 		
 		
 		DestroyLevel();
@@ -243,9 +243,8 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 	
 	public void enableViewControl () {
 		
-		GameObject control;
 		
-		control = GameObject.FindGameObjectWithTag("VIEW_Control");	
+		GameObject control = GameObject.FindGameObjectWithTag("VIEW_Control");	
 		
 		((Joystick)control.GetComponent(typeof(Joystick))).enabled = true;
 		((GUITexture)control.GetComponent(typeof(GUITexture))).enabled = true;
@@ -256,9 +255,8 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 	
 	public void disableViewControl () {
 		
-		GameObject control;
 		
-		control = GameObject.FindGameObjectWithTag("VIEW_Control");	
+		GameObject control = GameObject.FindGameObjectWithTag("VIEW_Control");	
 		
 		((Joystick)control.GetComponent(typeof(Joystick))).enabled = false;
 		((GUITexture)control.GetComponent(typeof(GUITexture))).enabled = false;
@@ -268,9 +266,8 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 	
 	public void enableFireControl () {
 		
-		GameObject control;
 		
-		control = GameObject.FindGameObjectWithTag("FIRE_Control");	
+		GameObject control = GameObject.FindGameObjectWithTag("FIRE_Control");	
 		
 		
 		((GUITexture)control.GetComponent(typeof(GUITexture))).enabled = true;		
@@ -280,9 +277,8 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 	
 	public void disableFireControl () {
 		
-		GameObject control;
 		
-		control = GameObject.FindGameObjectWithTag("FIRE_Control");	
+		GameObject control = GameObject.FindGameObjectWithTag("FIRE_Control");	
 		
 		
 		((GUITexture)control.GetComponent(typeof(GUITexture))).enabled = false;		
@@ -333,16 +329,14 @@ public class INPUT_n_VIEW_MANAGER : MonoBehaviour {
 		
 		
 		
-		GameObject Weapon;
-		Weapon = GameObject.FindGameObjectWithTag("WEAPON");
+		GameObject Weapon = GameObject.FindGameObjectWithTag("WEAPON");
 		
 		
 		// Sent to the weapon so it can react to level 1; it is ignored if no receiver exists.
 		Weapon.SendMessage("L1", this.gameObject, SendMessageOptions.DontRequireReceiver);
 		
-		Transform levelClon = null;
 		
-		levelClon = (Transform)Instantiate(LEVEL_HP_1, LevelDOCK.transform.position, LevelDOCK.transform.rotation);
+		Instantiate(LEVEL_HP_1, LevelDOCK.transform.position, LevelDOCK.transform.rotation);
 		
 		
 		

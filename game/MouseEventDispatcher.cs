@@ -19,7 +19,7 @@ public class MouseEventDispatcher : MonoBehaviour
 		// Returns null when the point is outside the camera's viewport or the camera has no
 		// GUILayer.
 		return ( !camera.pixelRect.Contains(mousePosition) ? null :
-		((GUILayer)camera.GetComponent(typeof(GUILayer))) == null ? null :
+		camera.GetComponent(typeof(GUILayer)) == null ? null :
 		(( GUILayer )camera.GetComponent( typeof( GUILayer ) ) ).HitTest( mousePosition ) );
 	}
 
@@ -31,7 +31,7 @@ public class MouseEventDispatcher : MonoBehaviour
 		
 		if(detectOnMouseOver)
 		{
-			currentGUIElement = FindGUIElement(Camera.main, (Vector3)Input.mousePosition);
+			currentGUIElement = FindGUIElement(Camera.main, Input.mousePosition);
  
  
 			//Mouse over
@@ -95,7 +95,7 @@ public class MouseEventDispatcher : MonoBehaviour
 		{
 			if(Input.GetMouseButtonDown(0))
 			{			
-				currentGUIElement = FindGUIElement(Camera.main, (Vector3)Input.mousePosition);
+				currentGUIElement = FindGUIElement(Camera.main, Input.mousePosition);
 				
 				if(currentGUIElement)
 				{

@@ -26,7 +26,7 @@ public class Projectile : MonoBehaviour
         // Only the first contact point is used, and the explosion's up axis is turned to match the
         // surface normal.
         Quaternion rotation = Quaternion.FromToRotation(Vector3.up, contactPoint.normal);
-        UnityEngine.Object.Instantiate(explosion, contactPoint.point, rotation);
+        Instantiate(explosion, contactPoint.point, rotation);
         Rubbish();
     }
 
@@ -34,12 +34,12 @@ public class Projectile : MonoBehaviour
     {
         ParticleEmitter component = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
 
-        if ((bool)component)
+        if (component)
             component.emit = false;
         // Detaching first keeps child effects alive after the projectile is destroyed. Emission is
         // stopped so they only fade out.
         transform.DetachChildren();
-        UnityEngine.Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
 
     public virtual void Main() {}

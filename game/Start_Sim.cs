@@ -52,9 +52,9 @@ public class Start_Sim : MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        sWidth = (float)Screen.width;
+        sWidth = Screen.width;
         xposition = sWidth / 12;
-        sHeigth = (float)Screen.height;
+        sHeigth = Screen.height;
         // xfactor, yfactor, xdistancefact and ydistancefact must be set non-zero in the inspector.
         // A zero divisor gives infinite sizes.
         buttonxsize = sWidth / xfactor;
@@ -67,7 +67,7 @@ public class Start_Sim : MonoBehaviour
         // 1280x720 both are 0.667.
         guiRatioy = sWidth / 1920;
         guiRatiox = sHeigth / 1080;
-        GUIsF = new Vector3(guiRatioy, guiRatiox, (float)1);
+        GUIsF = new Vector3(guiRatioy, guiRatiox, 1);
     }
 
     public virtual void OnGUI()
@@ -75,113 +75,113 @@ public class Start_Sim : MonoBehaviour
         GUI.skin = SKIN;
         // Rect values below are multiplied by GUIsF. At 1280 wide, xposition 106.7 lands at about
         // 71 pixels. The offset is GUIsF.x by GUIsF.y pixels.
-        GUI.matrix = Matrix4x4.TRS(new Vector3(GUIsF.x, GUIsF.y, (float)0), Quaternion.identity, GUIsF);
+        GUI.matrix = Matrix4x4.TRS(new Vector3(GUIsF.x, GUIsF.y, 0), Quaternion.identity, GUIsF);
         // Buttons stack upward: the nth button sits at yposition minus n times ydistance, so
         // yposition must leave room for six steps above it.
         if (GUI.Button(new Rect(xposition, yposition, buttonxsize, buttonysize), "M4"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
+            Destroy(GameObject.FindWithTag("WEAPON"));
             // The prefab needs the WEAPON tag, or the next selection will not remove it.
             // FindWithTag returns one object, so only one tagged weapon goes per click.
-            UnityEngine.Object.Instantiate(M4, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Instantiate(M4, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(xposition, yposition - ydistance, buttonxsize, buttonysize), "M16"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(M16, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(M16, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(xposition, yposition - ydistance * 2, buttonxsize, buttonysize), "MP5"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(MP5, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(MP5, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         // Labels differ from field names here and below: MAC-10 spawns Uzzi, FN-Tactica AShotgun,
         // P-90 MachinePistol1, TEC-9 MachinePistol2.
         if (GUI.Button(new Rect(xposition, yposition - ydistance * 3, buttonxsize, buttonysize), "MAC-10"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(Uzzi, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(Uzzi, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(xposition, yposition - ydistance * 4, buttonxsize, buttonysize), "AK-47"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(AK47, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(AK47, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(xposition, yposition - ydistance * 5, buttonxsize, buttonysize), "FN2000"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(FN2000, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(FN2000, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(xposition, yposition - ydistance * 6, buttonxsize, buttonysize), "SteyerAug"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(Steyer, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(Steyer, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         // Right column: the origin moves to screen width minus one scaled button width, and the
         // rects use -xposition to mirror the left margin. At 1920x1080 with xposition 160, both
         // columns sit about 160 pixels from their edge.
-        GUI.matrix = Matrix4x4.TRS(new Vector3((float)Screen.width - buttonxsize * GUIsF.x, GUIsF.y, (float)0), Quaternion.identity, GUIsF);
+        GUI.matrix = Matrix4x4.TRS(new Vector3(Screen.width - buttonxsize * GUIsF.x, GUIsF.y, 0), Quaternion.identity, GUIsF);
         if (GUI.Button(new Rect(-xposition, yposition, buttonxsize, buttonysize), "FN-Tactica"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(AShotgun, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(AShotgun, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(-xposition, yposition - ydistance, buttonxsize, buttonysize), "P-90"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(MachinePistol1, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(MachinePistol1, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(-xposition, yposition - ydistance * 2, buttonxsize, buttonysize), "TEC-9"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(MachinePistol2, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(MachinePistol2, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(-xposition, yposition - ydistance * 3, buttonxsize, buttonysize), "Police Shotgun"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(PoliceShotgun, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(PoliceShotgun, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(-xposition, yposition - ydistance * 4, buttonxsize, buttonysize), "RPG-7"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(RPG7, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(RPG7, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(-xposition, yposition - ydistance * 5, buttonxsize, buttonysize), "Missile Launcher"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(MissileLauncher, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(MissileLauncher, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
 
         if (GUI.Button(new Rect(-xposition, yposition - ydistance * 6, buttonxsize, buttonysize), "Compact"))
         {
-            UnityEngine.Object.Destroy(GameObject.FindWithTag("WEAPON"));
-            UnityEngine.Object.Instantiate(Compact, ((Component)WEAPONSPAWNPOINT).transform.position, ((Component)WEAPONSPAWNPOINT).transform.rotation);
-            ((Start_Sim)((Component)Menu).GetComponent(typeof(Start_Sim))).enabled = false;
+            Destroy(GameObject.FindWithTag("WEAPON"));
+            Instantiate(Compact, WEAPONSPAWNPOINT.transform.position, WEAPONSPAWNPOINT.transform.rotation);
+            ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
     }
 

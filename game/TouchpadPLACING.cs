@@ -14,7 +14,7 @@ public class TouchpadPLACING : MonoBehaviour
         if (!(AIMTexture))
             Debug.LogError("Assign a Texture in the inspector.");
         else
-            GUI.DrawTexture(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), (float)32, (float)32), AIMTexture);
+            GUI.DrawTexture(new Rect(Screen.width / 2, Screen.height / 2, 32, 32), AIMTexture);
     }
 
     public virtual void Main() {}

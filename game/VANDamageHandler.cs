@@ -31,7 +31,7 @@ public class VANDamageHandler : MonoBehaviour
             ScoreControl.Score = (int)(ScoreControl.Score + hitPoints * -1);
             ParticleEmitter component = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
 
-            if ((bool)component)
+            if (component)
                 component.emit = true;
             // Particles emit during the detonationDelay seconds before the explosion.
             Invoke("DelayedDetonate", detonationDelay);
@@ -48,10 +48,10 @@ public class VANDamageHandler : MonoBehaviour
     {
         // Destroy takes effect at the end of the frame, so transform is still valid for placing
         // the replacement.
-        UnityEngine.Object.Destroy(gameObject);
-        if ((bool)deadReplacement)
+        Destroy(gameObject);
+        if (deadReplacement)
         {
-            GameObject replacement = (GameObject)UnityEngine.Object.Instantiate(deadReplacement, transform.position, transform.rotation);
+            Instantiate(deadReplacement, transform.position, transform.rotation);
         }
     }
 
