@@ -4,8 +4,6 @@ using UnityEngine;
 [Serializable]
 public class LevelReloadOnEscape : MonoBehaviour
 {
-    public LevelReloadOnEscape() {}
-
     public virtual void Update()
     {
         if (Input.GetKeyUp(KeyCode.Escape))
@@ -14,6 +12,4 @@ public class LevelReloadOnEscape : MonoBehaviour
             Application.LoadLevel(0);
         }
     }
-
-    public virtual void Main() {}
 }

@@ -41,6 +41,4 @@ public class Projectile : MonoBehaviour
         transform.DetachChildren();
         Destroy(gameObject);
     }
-
-    public virtual void Main() {}
 }

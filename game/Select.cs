@@ -6,8 +6,6 @@ public class Select : MonoBehaviour
 {
     public Transform Menu;
 
-    public Select() {}
-
     public virtual void OnGUI()
     {
         // 300 pixels wide, so x = width/2 - 150 centres it horizontally.
@@ -19,6 +17,4 @@ public class Select : MonoBehaviour
             ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = true;
         }
     }
-
-    public virtual void Main() {}
 }

@@ -44,8 +44,6 @@ public class Start_Sim : MonoBehaviour
     public Transform MissileLauncher;
     public Transform Compact;
 
-    public Start_Sim() {}
-
     /// <summary>
     /// Layout is computed once from the screen size at load and is not updated if the resolution
     /// changes later.
@@ -184,6 +182,4 @@ public class Start_Sim : MonoBehaviour
             ((Start_Sim)Menu.GetComponent(typeof(Start_Sim))).enabled = false;
         }
     }
-
-    public virtual void Main() {}
 }

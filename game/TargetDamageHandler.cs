@@ -10,8 +10,6 @@ public class TargetDamageHandler : MonoBehaviour
     public GameObject AnimationTarget;
     public GameObject TargetObject;
 
-    public TargetDamageHandler() {}
-
     public virtual void Start()
     {
         // Every target starts lowered and hidden until the randomizer raises it.
@@ -39,6 +37,4 @@ public class TargetDamageHandler : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         TargetObject.SetActiveRecursively(false);
     }
-
-    public virtual void Main() {}
 }

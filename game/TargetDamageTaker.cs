@@ -39,6 +39,4 @@ public class TargetDamageTaker : MonoBehaviour
     public virtual void DelayedDetonate() {}
 
     public virtual void Detonate() {}
-
-    public virtual void Main() {}
 }

@@ -44,6 +44,4 @@ public class Target_Randomizer : MonoBehaviour
         // active.
         NewRandomize();
     }
-
-    public virtual void Main() {}
 }

@@ -6,8 +6,6 @@ public class TouchpadPLACING : MonoBehaviour
 {
     public Texture AIMTexture;
 
-    public TouchpadPLACING() {}
-
     public virtual void OnGUI()
     {
         // Logs an error on every GUI event while no texture is assigned.
@@ -16,6 +14,4 @@ public class TouchpadPLACING : MonoBehaviour
         else
             GUI.DrawTexture(new Rect(Screen.width / 2, Screen.height / 2, 32, 32), AIMTexture);
     }
-
-    public virtual void Main() {}
 }

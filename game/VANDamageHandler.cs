@@ -54,6 +54,4 @@ public class VANDamageHandler : MonoBehaviour
             Instantiate(deadReplacement, transform.position, transform.rotation);
         }
     }
-
-    public virtual void Main() {}
 }
