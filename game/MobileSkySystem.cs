@@ -41,12 +41,12 @@ public class MobileSkySystem : MonoBehaviour {
     private Color aLerpedColor = Color.gray;
     private int day = 1;
     private int cloud;
-    private Renderer sr;
-    private Renderer cr;
+    private Renderer skyRenderer;
+    private Renderer cloudsRenderer;
 
     void Start() {
-        sr = clearSkyMesh.renderer;
-        cr = cloudsMesh.renderer;
+        skyRenderer = clearSkyMesh.renderer;
+        cloudsRenderer = cloudsMesh.renderer;
         // Scales the whole sky rig, so the dome radius follows scaleFactor.
         clearSkyMesh.root.localScale = clearSkyMesh.root.localScale * scaleFactor;
         sunDirectLight.position = clearSkyMesh.position;
@@ -88,9 +88,9 @@ public class MobileSkySystem : MonoBehaviour {
         // evening with blend falling.
         if (time < 0.25f) {
             blend = time * 4f;
-            sr.material.SetFloat("_Blend", blend);
-            sr.material.SetTexture("_MainTex", nightSky);
-            sr.material.SetTexture("_Texture2", morningSky);
+            skyRenderer.material.SetFloat("_Blend", blend);
+            skyRenderer.material.SetTexture("_MainTex", nightSky);
+            skyRenderer.material.SetTexture("_Texture2", morningSky);
             if (useSkyForEffects) {
                 // Samples the centre column at row pixelCorrect for fog and row ambientCorrect for
                 // ambient light.
@@ -103,9 +103,9 @@ public class MobileSkySystem : MonoBehaviour {
             }
         } else if (time < 0.5f) {
             blend = 1f - (time - 0.25f) * 4f;
-            sr.material.SetFloat("_Blend", blend);
-            sr.material.SetTexture("_MainTex", afternoonSky);
-            sr.material.SetTexture("_Texture2", morningSky);
+            skyRenderer.material.SetFloat("_Blend", blend);
+            skyRenderer.material.SetTexture("_MainTex", afternoonSky);
+            skyRenderer.material.SetTexture("_Texture2", morningSky);
             if (useSkyForEffects) {
                 mainColor = afternoonSky.GetPixelBilinear(0.5f, pixelCorrect);
                 secondColor = morningSky.GetPixelBilinear(0.5f, pixelCorrect);
@@ -116,9 +116,9 @@ public class MobileSkySystem : MonoBehaviour {
             }
         } else if (time < 0.75f) {
             blend = (time - 0.5f) * 4f;
-            sr.material.SetFloat("_Blend", blend);
-            sr.material.SetTexture("_MainTex", afternoonSky);
-            sr.material.SetTexture("_Texture2", eveningSky);
+            skyRenderer.material.SetFloat("_Blend", blend);
+            skyRenderer.material.SetTexture("_MainTex", afternoonSky);
+            skyRenderer.material.SetTexture("_Texture2", eveningSky);
             if (useSkyForEffects) {
                 mainColor = afternoonSky.GetPixelBilinear(0.5f, pixelCorrect);
                 secondColor = eveningSky.GetPixelBilinear(0.5f, pixelCorrect);
@@ -129,9 +129,9 @@ public class MobileSkySystem : MonoBehaviour {
             }
         } else if (time < 1f) {
             blend = 1 - (time - 0.75f) * 4f;
-            sr.material.SetFloat("_Blend", blend);
-            sr.material.SetTexture("_MainTex", nightSky);
-            sr.material.SetTexture("_Texture2", eveningSky);
+            skyRenderer.material.SetFloat("_Blend", blend);
+            skyRenderer.material.SetTexture("_MainTex", nightSky);
+            skyRenderer.material.SetTexture("_Texture2", eveningSky);
             if (useSkyForEffects) {
                 mainColor = nightSky.GetPixelBilinear(0.5f, pixelCorrect);
                 secondColor = eveningSky.GetPixelBilinear(0.5f, pixelCorrect);
@@ -147,11 +147,11 @@ public class MobileSkySystem : MonoBehaviour {
         RenderSettings.ambientLight = ambientColor;
         RenderSettings.fogColor = useSkyForEffects ? lerpedColor : customFogColor.GetPixelBilinear(time, 0.5f);
         Color cloudsTint = useSkyForEffects ? sunColor : customCloudsTint.GetPixelBilinear(time, 0.5f);
-        cr.material.SetColor("_TintColor", cloudsTint);
+        cloudsRenderer.material.SetColor("_TintColor", cloudsTint);
         // Swaps clouds at most once per day, and only while the tint is fully transparent. As
         // cloud starts at 0 and day at 1, the first swap comes at the first transparent moment.
         if (cloud < day && cloudsTint.a == 0) {
-            cr.material.SetTexture("_MainTex", clouds[Random.Range(0, clouds.Length)]);
+            cloudsRenderer.material.SetTexture("_MainTex", clouds[Random.Range(0, clouds.Length)]);
             cloud = day;
         }
         sunDirectLight.light.color = sunColor;

@@ -245,30 +245,30 @@ GuiScale = new Vector3 (guiRatiox, guiRatioy, 1);
 // down of the centre and is one screen wide and tall. This is recomputed every frame so rotation
 // and resizing are followed.
 var P_posX = -sWidth / 2;
-var P_posy = guiTexture.pixelInset;
-P_posy.x = P_posX;
-guiTexture.pixelInset = P_posy;
+var inset = guiTexture.pixelInset;
+inset.x = P_posX;
+guiTexture.pixelInset = inset;
 
 var posY = -sHeigth / 2;
-var Y = guiTexture.pixelInset;
-Y.y = posY;
-guiTexture.pixelInset = Y;
+inset = guiTexture.pixelInset;
+inset.y = posY;
+guiTexture.pixelInset = inset;
 
-var P_sizey = sWidth;
+var P_width = sWidth;
 
-var S = guiTexture.pixelInset;
+inset = guiTexture.pixelInset;
 
-S.width = P_sizey;
+inset.width = P_width;
 
-guiTexture.pixelInset = S;
+guiTexture.pixelInset = inset;
 
-var F_posY = sHeigth;
+var P_height = sHeigth;
 
-var PO = guiTexture.pixelInset;
+inset = guiTexture.pixelInset;
 
-PO.height = F_posY;
+inset.height = P_height;
 
-guiTexture.pixelInset = PO;
+guiTexture.pixelInset = inset;
 
 // Each designer value is authored for the reference resolution and multiplied by GuiScale every
 // frame. The private copies are what OnGUI draws with.

@@ -25,8 +25,8 @@ if (Input.GetKeyUp("x"))
 		audio.PlayOneShot(slowOut);
 		}
 // Every AudioSource pitch follows timeScale each frame, so sound drops to pitch 0 while x is held.
-AudioSource[] objects = (AudioSource[])FindObjectsOfType(typeof(AudioSource));	
-foreach( var source in objects )
+AudioSource[] sources = (AudioSource[])FindObjectsOfType(typeof(AudioSource));	
+foreach( var source in sources )
 {
 source.pitch  = Time.timeScale;		
 }

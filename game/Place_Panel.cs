@@ -44,36 +44,36 @@ guiRatioy = sWidth / 1920;
 guiRatiox = sHeigth / 1080;
 
 GuiScale = new Vector3 (guiRatiox, guiRatioy, 1); 
-float PostionNav = AdMobAndroid.getScreenDensity();
+float scrDens = AdMobAndroid.getScreenDensity();
 
 // Screen.width is an int, so the halving truncates. For example, a 1081-wide screen gives an
 // offset of -540.
 var P_posX = -Screen.width / 2;
-var P_posy = guiTexture.pixelInset;
-P_posy.x = P_posX;
-guiTexture.pixelInset = P_posy;
+var inset = guiTexture.pixelInset;
+inset.x = P_posX;
+guiTexture.pixelInset = inset;
 
 var posY = -Screen.height / 2;
-var Y = guiTexture.pixelInset;
-Y.y = posY;
-guiTexture.pixelInset = Y;
+inset = guiTexture.pixelInset;
+inset.y = posY;
+guiTexture.pixelInset = inset;
 
-var P_sizey = Screen.width;
+var P_width = Screen.width;
 
-var S = guiTexture.pixelInset;
+inset = guiTexture.pixelInset;
 
-S.width = P_sizey;
+inset.width = P_width;
 
-guiTexture.pixelInset = S;
+guiTexture.pixelInset = inset;
 
 // The strip height is 150 reference pixels scaled by GuiScale.x, which follows screen height: 150
 // on a 1080-high screen, 100 on a 720-high one.
-var F_posY  = (150) * GuiScale.x;
+var P_height = 150 * GuiScale.x;
 
-var PO = guiTexture.pixelInset;
+inset = guiTexture.pixelInset;
 
-PO.height = F_posY;
+inset.height = P_height;
 
-guiTexture.pixelInset = PO;
+guiTexture.pixelInset = inset;
 }
 }

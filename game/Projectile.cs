@@ -32,10 +32,10 @@ public class Projectile : MonoBehaviour
 
     public virtual void Rubbish()
     {
-        ParticleEmitter component = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+        ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
 
-        if (component)
-            component.emit = false;
+        if (emitter)
+            emitter.emit = false;
         // Detaching first keeps child effects alive after the projectile is destroyed. Emission is
         // stopped so they only fade out.
         transform.DetachChildren();

@@ -90,10 +90,10 @@ public int CurrentShoot;
 	
 	if (Input.GetKey(KeyCode.T))
 	{
-	   Object[] newDestroy = GameObject.FindGameObjectsWithTag("Decal");    
-       for( int i=0; i<newDestroy.Length; ++i)
+	   Object[] decals = GameObject.FindGameObjectsWithTag("Decal");    
+       for( int i=0; i<decals.Length; ++i)
        {
-	    Destroy(newDestroy[i]);
+	    Destroy(decals[i]);
 	   }
 	}
 
@@ -130,11 +130,11 @@ public int CurrentShoot;
   // Ends 0.1 s before the shot clip does.
   yield return new WaitForSeconds (animation["shoot"].length - 0.1f);
   
-     bool temp = false;
+     bool wasScoped = false;
      // While scoped, the scope is left for the rebolt animation and entered again afterwards.
      if (SnipFlag2 == false)
 	 {
-	 temp = true;
+	 wasScoped = true;
 	 SnipFlag = false;
 	 StartCoroutine(Snipp());
 	 }
@@ -155,7 +155,7 @@ public int CurrentShoot;
 	bullet ++;
 	
 	
-     if (temp == true)
+     if (wasScoped == true)
 	 {
 	 SnipFlag = false;
 	 StartCoroutine(Snipp());
@@ -166,10 +166,10 @@ public int CurrentShoot;
 
  public IEnumerator Reload()
  {
-     bool temp = false;
+     bool wasScoped = false;
      if (SnipFlag2 == false)
 	 {
-	 temp = true;
+	 wasScoped = true;
 	 SnipFlag = false;
 	 StartCoroutine(Snipp());
 	 }
@@ -182,7 +182,7 @@ public int CurrentShoot;
 	animation.Play("idle");
 	gilza.active = false;
 	
-	     if (temp == true)
+	     if (wasScoped == true)
 	 {
 	 SnipFlag = false;
 	 StartCoroutine(Snipp());

@@ -29,10 +29,10 @@ public class VANDamageHandler : MonoBehaviour
             // Only the overkill is scored: 100 hit points taking 130 damage leaves -30 and adds 30
             // points. A hit landing exactly on 0 adds nothing.
             ScoreControl.Score = (int)(ScoreControl.Score + hitPoints * -1);
-            ParticleEmitter component = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
+            ParticleEmitter emitter = (ParticleEmitter)GetComponentInChildren(typeof(ParticleEmitter));
 
-            if (component)
-                component.emit = true;
+            if (emitter)
+                emitter.emit = true;
             // Particles emit during the detonationDelay seconds before the explosion.
             Invoke("DelayedDetonate", detonationDelay);
         }

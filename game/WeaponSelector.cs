@@ -211,12 +211,12 @@ public class WeaponSelector : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Despite the loop variable's name, this removes everything tagged "LEVEL", not weapons.
+	/// Removes everything tagged "LEVEL".
 	/// </summary>
 	public void DESTRUCT () {
 
-		foreach(GameObject Weapon in GameObject.FindGameObjectsWithTag("LEVEL")){
-			Destroy(Weapon);
+		foreach(GameObject level in GameObject.FindGameObjectsWithTag("LEVEL")){
+			Destroy(level);
 		}
 	}
 }

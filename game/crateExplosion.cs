@@ -32,10 +32,10 @@ public class crateExplosion : MonoBehaviour {
 				
 				// Damage falls off linearly with distance: with radius 5, power 100 and a distance
 				// of 2, damage is (1 - 0.4) * 100 = 60. Bodies at or beyond the radius get 0.
-				float hitPoints=1.0f - Mathf.Clamp01(distance / explosionRadius);
-				hitPoints *= explosionDamage;
+				float damage=1.0f - Mathf.Clamp01(distance / explosionRadius);
+				damage *= explosionDamage;
 				
-				hit.rigidbody.SendMessageUpwards("ApplyDamage", hitPoints, SendMessageOptions.DontRequireReceiver);
+				hit.rigidbody.SendMessageUpwards("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
                 }
 		}
 		
